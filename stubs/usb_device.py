@@ -30,7 +30,6 @@ REAPURBNDELAY = 0x4008550D
 CLAIMINTERFACE = 0x8004550F
 RELEASEINTERFACE = 0x80045510
 RESET = 0x5514
-GET_CAPABILITIES = 0x8004551A
 
 URB_SIZE = 56
 URB_TYPE_CONTROL = 2
@@ -113,8 +112,6 @@ class LoopbackDevice:
 			if not self.reapable:
 				return -1, errno.EAGAIN
 			arg.resolve(0, 8).set_ptr(0, self.reapable.pop(0))
-		elif request == GET_CAPABILITIES:
-			arg.resolve(0, 4).update(0, struct.pack("<I", 0))
 		elif request not in (CLAIMINTERFACE, RELEASEINTERFACE, RESET):
 			return -1, errno.ENOTTY
 		return 0, 0
