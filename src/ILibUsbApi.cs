@@ -74,10 +74,10 @@ public interface ILibUsbApi
 	void libusb_close(nint h);
 
 	/// <summary>Claims an interface on a given device handle.</summary>
-	libusb_error libusb_claim_interface(nint h, byte i);
+	libusb_error libusb_claim_interface(nint h, byte iface);
 
 	/// <summary>Releases an interface previously claimed with <see cref="libusb_claim_interface"/>.</summary>
-	libusb_error libusb_release_interface(nint h, byte i);
+	libusb_error libusb_release_interface(nint h, byte iface);
 
 	/// <summary>Retrieves a string descriptor in C style ASCII; a non-negative result is the number of bytes returned.</summary>
 	libusb_error libusb_get_string_descriptor_ascii(nint h, byte idx, byte[] data, int len);

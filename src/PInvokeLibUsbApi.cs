@@ -285,12 +285,12 @@ public sealed class PInvokeLibUsbApi : ILibUsbApi
 		=> libusb_close(h);
 
 	/// <inheritdoc />
-	libusb_error ILibUsbApi.libusb_claim_interface(nint h, byte i)
-		=> libusb_claim_interface(h, i);
+	libusb_error ILibUsbApi.libusb_claim_interface(nint h, byte iface)
+		=> libusb_claim_interface(h, iface);
 
 	/// <inheritdoc />
-	libusb_error ILibUsbApi.libusb_release_interface(nint h, byte i)
-		=> libusb_release_interface(h, i);
+	libusb_error ILibUsbApi.libusb_release_interface(nint h, byte iface)
+		=> libusb_release_interface(h, iface);
 
 	/// <inheritdoc />
 	libusb_error ILibUsbApi.libusb_get_string_descriptor_ascii(nint h, byte idx, byte[] data, int len)
