@@ -7,7 +7,7 @@ using Xunit;
 
 namespace UsbDotNet.LibUsbNative.Tests;
 
-/// <summary>Jobs that need a device: run inside the stand-in, stubs/usb_device.py (bus 1, address 2, port 1, 1234:5678).</summary>
+/// <summary>Tests that need a device: run inside the stand-in, stubs/usb_device.py (bus 1, address 2, port 1, 1234:5678).</summary>
 public sealed class DeviceTests : IDisposable
 {
 	private const int LIBUSB_TRANSFER_TYPE_BULK = 2;
